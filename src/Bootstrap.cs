@@ -1,0 +1,78 @@
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+
+public class Bootstrap : MonoBehaviour
+{
+    private void Awake()
+    {
+        DontDestroyOnLoad(this.gameObject);
+
+        Debug.Log(PlayerPrefs.GetInt("FirstInit", 0));
+
+        InitializeLanguageServices();
+
+        if (PlayerPrefs.GetInt("FirstInit", 0) == 0)
+            PlayerPrefs.SetInt("FirstInit", 1);
+
+        Debug.Log(PlayerPrefs.GetInt("FirstInit", 0));
+    }
+
+    private string DisplayCountry
+    {
+        get
+        {
+            using (AndroidJavaClass cls_Locale = new AndroidJavaClass("java.util.Locale"))
+            {
+                using (AndroidJavaObject new_Locale = cls_Locale.CallStatic<AndroidJavaObject>("getDefault"))
+                {
+                    return new_Locale.Call<string>("getDisplayCountry", cls_Locale.GetStatic<AndroidJavaObject>("ENGLISH"));
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// Initialize the Language service in Unity
+    /// </summary>
+    private void InitializeLanguageServices()
+    {
+        Dictionary<string, int> languages = new Dictionary<string, int> {
+            {"English", 0 },  {"German", 1},  { "Spanish", 2},  {"Italian", 3},  { "French", 4},  { "Portuguese", 5},
+            {"Portuguese-Brazil", 6},  { "Turkish", 7}
+        };
+
+        int currentLangIndex;
+
+        if (PlayerPrefs.GetInt("FirstInit", 0) == 1)
+        {
+            currentLangIndex = UserSettings.GetCurrentLanguage();
+        }
+        else
+        {
+            currentLangIndex = -1;
+        }
+
+        string systemLang = Application.systemLanguage.ToString();
+        Debug.Log("LANGUAGE NAME: " + systemLang);
+
+        if (currentLangIndex == -1)
+        {
+            // If the system language is not found on its own, the country is appended
+            if (!languages.TryGetValue(systemLang, out currentLangIndex))
+            {
+                string countryName = DisplayCountry;
+                if (!languages.TryGetValue(systemLang + '-' + countryName, out currentLangIndex))
+                {
+                    currentLangIndex = languages["English"];
+                }
+                
+            }
+
+            UserSettings.SaveLanguage(currentLangIndex);
+        }
+
+        MemoryStream languageStream = AsyncLoader.LoadResourceStream("gameTexts.txt");
+        LanguagePack.Create(languageStream, currentLangIndex);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Memory
+{
+    public interface IResult
+    {
+        void ResultScreen(Grid winner);
+    }
+}

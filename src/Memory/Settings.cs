@@ -1,0 +1,15 @@
+namespace Memory
+{
+    public enum Difficulty
+    {
+        Easy,
+        Medium,
+        Hard
+    }
+
+    public enum SceneList
+    {
+        MenuMemory,
+        MemoryGame
+    }
+}
