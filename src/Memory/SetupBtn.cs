@@ -30,6 +30,7 @@ namespace Memory
         private void Setup(string txt, int count)
         {
             this.enabledTxt.text = LanguagePack.GetTranslatedString(txt);
+            enabledImg.sprite = enabledSprites[count];
         }
     }
 }

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Memory
+{
+    public class ButtonDiff : MonoBehaviour
+    {
+    }
+}
