@@ -13,7 +13,7 @@ namespace UnityEngine
         public static float deltaTime, unscaledDeltaTime, timeScale = 1;
     }
 
-    public enum KeyCode { None = 0, Escape = 27 }
+    public enum KeyCode { Escape = 27 }
 
     public static class Input
     {
@@ -101,14 +101,14 @@ namespace UnityEngine
         public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation();
     }
 
-    public struct Resolution { public int width, height; }
-    public static class SleepTimeout { public const int NeverSleep = -1, SystemSetting = -2; }
+    public struct Resolution { public int width; }
+    public static class SleepTimeout { public const int SystemSetting = -2; }
 
     /// <summary>The device's screen.</summary>
     public static class Screen
     {
         public static int sleepTimeout = SleepTimeout.SystemSetting;
-        public static Resolution currentResolution = new Resolution { width = 1920, height = 1080 };
+        public static Resolution currentResolution = new Resolution { width = 1920 };
     }
 
     public static class SystemInfo
