@@ -129,12 +129,15 @@ public class MenuTests
         Assert.True(line.horizontalNormalizedPosition > 0);
 
         SELVOVAN_ScrollText news = Player.Find<SELVOVAN_ScrollText>("News");
-        Text text = Player.Find<Text>("NewsText");
-        news.horizontal = false;
-        news.vertical = true;
+        void Show(string text, bool vertical)
+        {
+            Player.Find<Text>("NewsText").text = text;
+            news.horizontal = !vertical;
+            news.vertical = vertical;
+            news.OnChaned();
+        }
         news.speed = 500;
-        text.text = "one\ntwo\nthree";
-        news.OnChaned();
+        Show("one\ntwo\nthree", true);
         Player.Do("wait 1.5");
         Assert.Equal(1, line.verticalNormalizedPosition);
         Player.Do("wait 1");
@@ -142,10 +145,7 @@ public class MenuTests
         Player.Do("wait 5.3");
         Assert.Equal(1, line.verticalNormalizedPosition);
 
-        news.horizontal = true;
-        news.vertical = false;
-        text.text = "Hi";
-        news.OnChaned();
+        Show("Hi", false);
         Player.Do("wait 5");
         Assert.Equal(0, line.horizontalNormalizedPosition);
     }
