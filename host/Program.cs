@@ -55,7 +55,8 @@ public static class Host
                 Engine.ReleaseKey(KeyCode.Escape);
                 return Run(Moment);
             case "wait":
-                return Run(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture));
+                if (float.TryParse(arg, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float seconds)) return Run(seconds);
+                goto default;
             case "quit":
                 Application.Quit();
                 return "";

@@ -58,11 +58,11 @@ public class Bootstrap : MonoBehaviour
 
         if (currentLangIndex == -1)
         {
-            // If the system language is not found on its own, the country is appended
-            if (!languages.TryGetValue(systemLang, out currentLangIndex))
+            // The system language is looked up with the country appended first, then on its own
+            string countryName = DisplayCountry;
+            if (!languages.TryGetValue(systemLang + '-' + countryName, out currentLangIndex))
             {
-                string countryName = DisplayCountry;
-                if (!languages.TryGetValue(systemLang + '-' + countryName, out currentLangIndex))
+                if (!languages.TryGetValue(systemLang, out currentLangIndex))
                 {
                     currentLangIndex = languages["English"];
                 }

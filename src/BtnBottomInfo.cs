@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.Events;
 
 using UnityEngine.UI;
 
@@ -16,6 +17,7 @@ public class BtnBottomInfo : MonoBehaviour
 
 
     Button button;
+    UnityAction onClick;
     private void OnEnable()
     {
 
@@ -23,13 +25,21 @@ public class BtnBottomInfo : MonoBehaviour
 
         if (button)
         {
-            button.onClick.AddListener(() =>
+            button.onClick.AddListener(onClick = () =>
             {
                 if (data && data.GetCallback != null)
                 {
                     data.InvokeCallback();
                 }
             });
+        }
+    }
+
+    private void OnDisable()
+    {
+        if (button)
+        {
+            button.onClick.RemoveListener(onClick);
         }
     }
 

@@ -63,6 +63,9 @@ public class GameTests
         button.OnBtnDownCallback();
         button.OnBtnUp();
 
+        // a panel switched off and on again leaves one listener
+        button.gameObject.SetActive(false);
+        button.gameObject.SetActive(true);
         string calls = "";
         button.data.SetCallbackOnClick(() => calls += "click ");
         button.data.SetCallbackOnDown(() => calls += "down ");

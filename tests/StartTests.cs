@@ -18,6 +18,12 @@ public class StartTests
         Assert.Equal(0, UserSettings.GetCurrentLanguage());
         Assert.Equal("Loading...", LanguagePack.GetTranslatedString("TID_LOADING"));
         Assert.Equal("TID_MISSING", LanguagePack.GetTranslatedString("TID_MISSING"));
+
+        // a device in Brazil takes Portuguese-Brazil before plain Portuguese
+        Player.FirstStart("pt-BR");
+        Assert.Equal(6, UserSettings.GetCurrentLanguage());
+        Player.FirstStart("pt-PT");
+        Assert.Equal(5, UserSettings.GetCurrentLanguage());
     }
 
     [Fact]
@@ -25,6 +31,7 @@ public class StartTests
     {
         Assert.Contains("images: logo (0.26)\n", Player.FirstStart("fr-FR"));
         Assert.Contains("images: logo\n", Player.Do("wait 1.5"));
+        Assert.Equal("commands: tap NAME, back, wait SECONDS, quit\n", Player.Do("wait"));
         Assert.Contains("images: logo (0.3", Player.Do("wait 1.5"));
         string splash = Player.Do("wait 1");
         Assert.Contains("[Splash]\ntexts: Chargement...\nimages: splash_fr\n", splash);
