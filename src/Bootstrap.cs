@@ -22,11 +22,11 @@ public class Bootstrap : MonoBehaviour
     {
         get
         {
-            using (AndroidJavaClass cls_Locale = new AndroidJavaClass("java.util.Locale"))
+            using (AndroidJavaClass localeClass = new AndroidJavaClass("java.util.Locale"))
             {
-                using (AndroidJavaObject new_Locale = cls_Locale.CallStatic<AndroidJavaObject>("getDefault"))
+                using (AndroidJavaObject defaultLocale = localeClass.CallStatic<AndroidJavaObject>("getDefault"))
                 {
-                    return new_Locale.Call<string>("getDisplayCountry", cls_Locale.GetStatic<AndroidJavaObject>("ENGLISH"));
+                    return defaultLocale.Call<string>("getDisplayCountry", localeClass.GetStatic<AndroidJavaObject>("ENGLISH"));
                 }
             }
         }

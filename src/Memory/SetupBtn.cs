@@ -27,10 +27,10 @@ namespace Memory
             }
         }
 
-        private void Setup(string txt, int count)
+        private void Setup(string txt, int spriteIndex)
         {
             this.enabledTxt.text = LanguagePack.GetTranslatedString(txt);
-            enabledImg.sprite = enabledSprites[count];
+            enabledImg.sprite = enabledSprites[spriteIndex];
         }
     }
 }
