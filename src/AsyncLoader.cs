@@ -7,8 +7,7 @@ public sealed class AsyncLoader
 {
     public static MemoryStream LoadResourceStream(string name) {
         string assetName = Path.GetFileNameWithoutExtension(name);
-        Object full = Resources.Load(assetName);
-        TextAsset ta = full as TextAsset;
+        TextAsset ta = Resources.Load(assetName) as TextAsset;
         
         return new MemoryStream(ta.bytes);
     }

@@ -21,12 +21,8 @@ namespace Memory
 
         private void Refresh()
         {
-            float val;
-            val = AudioManager.GetMusicVolume();
-            musicImg.sprite = musicSprites[(int) val];
-
-            val = AudioManager.GetSoundVolume();
-            soundImg.sprite = soundSprites[(int) val];
+            musicImg.sprite = musicSprites[(int)AudioManager.GetMusicVolume()];
+            soundImg.sprite = soundSprites[(int)AudioManager.GetSoundVolume()];
         }
 
         public void ToggleMusic()
